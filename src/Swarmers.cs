@@ -1,0 +1,237 @@
+using UnityEngine;
+
+/// <summary>
+/// Same swarm as SwarmGear, but a capture copies the player's PlayerMovement.RotDir. After the
+/// player leaves, GrowScale shrinks back.
+/// </summary>
+public class Swarmers : MonoBehaviour {
+	[Header("Gear Stats")]
+	// Values as set by designer
+	public int Max_Number_Of_Planes=1;
+	public float radius_size = 2f;
+	public float bgGearSpeed = 100f;
+	public float killtime = 4f;
+	public float encircletime = 5f;
+	public GameObject clones;
+	public AudioClip sfx;
+	// Values decided by gear states/effects/etc
+	// Controlled indirectly
+	public Rotation curr_rotation;
+
+	// states to make sure that this only happens once
+	private GameObject[] planes;
+	private Vector2 Origin;
+	private float SstartTime;
+	private bool populated = false;
+	private bool destroystate;
+	private bool dying;
+	private bool playerHasLeft;
+
+	private float GrowScale;
+	private SwarmFeedback fbCenter;
+	[Space(10)]
+	[Header("Background Effects")]
+	public Rotation bgSpinDirection;
+
+	public float GetGrowScale() {
+		return GrowScale;
+	}
+
+	public bool GetDestroyState() {
+		return destroystate;
+	}
+	float startTime;
+	bool timerstarted;
+	bool played;
+	bool captured;
+
+	void SpinBG() {
+		// The per-frame angle grows with elapsed time; with bgGearSpeed 100, after 50 s it turns
+		// 0.5 degrees per frame.
+		float t = (Time.time - SstartTime) / bgGearSpeed; // fraction over time
+
+		if (bgSpinDirection == Rotation.Anti_Clockwise) {
+			GetComponent<Transform> ().Rotate (0f, 0f, t);
+		} else {
+			GetComponent<Transform> ().Rotate (0f, 0f, -t);
+		}
+	} 
+
+	public Rotation GetCurrentRotation() {
+		return curr_rotation;
+	}
+
+	// Use this for initialization
+	void Start () {
+		fbCenter = gameObject.GetComponentInChildren<SwarmFeedback> ();
+		Origin = new Vector2 (transform.position.x, transform.position.y);
+
+		// we fill the array with gameobjects with the max specified
+		planes = new GameObject[Max_Number_Of_Planes];
+
+		SstartTime = Time.time;		
+
+	}
+
+	/// <summary>
+	/// Sends every plane flying forward and starts the destroy sequence that Update runs.
+	/// </summary>
+	public void Dissipitate() {
+		for (int i = 0; i < Max_Number_Of_Planes; i++) {
+			planes [i].GetComponent<AIMovement> ().SetAIState(AIMovement.AISTATE.FlyForward);
+		}
+		destroystate = true;
+	}
+
+	// We populate the array at the beginning with gameobjects
+	void Populate() {
+		if (!populated) {
+			for (int i = 0; i < Max_Number_Of_Planes; i++) {
+				// Each clone must have an AIMovement; its start point is jittered up to 0.9 units
+				// on each axis.
+				planes [i] = Instantiate (clones, Origin, Quaternion.identity);
+				planes [i].GetComponent<Transform> ().position = new Vector3 (transform.position.x + Random.Range (-0.9f, 0.9f),
+					transform.position.y + Random.Range (-0.9f, 0.9f), 0);
+				planes [i].GetComponent<AIMovement> ().RandomAdjustOrigin ();
+				planes [i].GetComponent<AIMovement> ().Radius = radius_size;
+				planes [i].GetComponent<AIMovement>().RotDir = curr_rotation;
+			}
+			populated = true;
+		}
+	}
+
+	void HideAllPlanes() {
+		for (int i = 0; i < Max_Number_Of_Planes; i++) {
+			planes [i].GetComponent<SpriteRenderer> ().enabled = false;
+			planes [i].GetComponent<AIMovement> ().SetAIState(AIMovement.AISTATE.Halt);
+		}
+
+	}
+
+	void KillAllPlanes() {
+		for (int i = 0; i < Max_Number_Of_Planes; i++) {
+			Destroy (planes [i]);
+		}
+	}
+
+
+	/// <summary>
+	/// startTime is taken only on the first call of a phase. It is shared with the enter and exit
+	/// timer set by setTimer.
+	/// </summary>
+	void TimerStart() {
+		if (!timerstarted) {
+			startTime = Time.time;
+		}
+		timerstarted = true;
+	}
+
+	bool TimerCheck(float duration) {
+		float t = (Time.time - startTime) / duration; // fraction over time
+		if (t >= 1) {
+			return true;
+		} else {
+			return false;
+		}
+	}
+	// Update is called once per frame
+	void Update () {
+		Populate ();
+		SpinBG ();
+		// After killtime the planes are hidden and halted; after a further killtime*2 they are
+		// destroyed. With killtime 4 that is at 4 s and 12 s.
+		if (destroystate) {
+			if (!dying) {
+				TimerStart ();
+				if (TimerCheck (killtime)) {
+					dying = true;
+					HideAllPlanes ();
+					// Clearing timerstarted lets the second phase take a fresh start time.
+					timerstarted = false;
+				}
+			} else {
+				TimerStart ();
+				if (TimerCheck (killtime * 2)) {
+					KillAllPlanes ();
+					destroystate = false;
+				}
+			}
+		}
+		if (playerHasLeft) {
+			if (GrowScale >= 0) {
+				// The per-frame drop grows with time since exit. With encircletime 5, 1 s after
+				// leaving it loses 0.2 per frame, and it can end slightly below zero.
+				GrowScale -= (Time.time - startTime) / encircletime;
+			}
+		}
+	}
+
+	void setTimer() {
+		startTime = Time.time;
+	}
+
+	void OnTriggerStay2D(Collider2D coll) {
+		if (coll.gameObject.tag == "Player") {
+			//do magic on player!
+			float t = GrowScale = (Time.time - startTime) / encircletime; // fraction over time
+			// check if we are at 1 yet. if we are, rotation gets flip.
+			if (!played) {
+				if (t >= 0.5) {
+					// Needs an object named "Player" with an AudioSource; pitch is randomized
+					// between 0.5 and 1.
+					GameObject.Find ("Player").GetComponent<AudioSource> ().pitch = Random.Range (0.5f, 1f);
+					GameObject.Find ("Player").GetComponent<AudioSource> ().PlayOneShot(sfx, 0.5f);
+					played = true;
+				}
+			}
+			if (t >= 1) {
+				if (!captured) {
+					GameObject player = coll.gameObject;
+					// The player must have PlayerMovement; the swarm takes on the player's spin
+					// rather than flipping.
+					Rotation dir = player.GetComponent<PlayerMovement> ().RotDir;
+					for (int i = 0; i < Max_Number_Of_Planes; i++) {
+						planes [i].GetComponent<AIMovement> ().RotDir = dir;
+
+						curr_rotation = dir;
+						captured = true;
+
+					}
+				}
+			}
+		}
+	}
+
+	public void SetSpeedofParticles(float speed) {
+		for (int i = 0; i < Max_Number_Of_Planes; i++) {
+			planes [i].GetComponent<AIMovement> ().Speed = speed;
+		}
+	}
+	void OnTriggerExit2D(Collider2D coll) {
+		if (coll.gameObject.tag == "Player") {
+			if (!dying) {
+				// Leaving slows the planes to 2 and restarts the timer that drives the shrink.
+				SetSpeedofParticles (2f);			
+				playerHasLeft = true;
+				setTimer ();
+			}
+		}
+	}
+	void OnTriggerEnter2D(Collider2D coll) {
+		if (coll.gameObject.tag == "Player") {
+			if (!dying) {
+				// Entering speeds the planes to 3, restarts the encircle timer, stops the shrink
+				// and allows another capture.
+				SetSpeedofParticles (3f);
+				setTimer ();
+				captured = false;
+				playerHasLeft = false;
+			}
+		}
+	}
+
+	void OnDrawGizmos() {
+		Gizmos.color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
+		Gizmos.DrawSphere(new Vector3(transform.position.x, transform.position.y, 0), radius_size);
+	}
+}
