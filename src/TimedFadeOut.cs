@@ -79,9 +79,9 @@ public class TimedFadeOut : MonoBehaviour {
 
 		}
 		if (delay) {
-			// The wait is measured in durationToFade spans; when it ends, init restarts the clock
-			// so the fade starts from maximumAlpha.
-			float t = (Time.time - startTime) / durationToFade; // fraction over time
+			// The wait lasts durationOfDelay seconds; when it ends, init restarts the clock so the
+			// fade starts from maximumAlpha.
+			float t = (Time.time - startTime) / durationOfDelay; // fraction over time
 			if (t >= 1) {
 				delay = false;
 				init ();
