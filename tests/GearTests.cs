@@ -1,0 +1,143 @@
+using UnityEngine;
+using Xunit;
+
+public class GearTests
+{
+	static float Distance(Vector3 a, Vector3 b)
+	{
+		return (float)System.Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y));
+	}
+
+	static GearCheck Puzzle(GameObject gear)
+	{
+		GearCheck check = new GameObject("check").AddComponent<GearCheck>();
+		check.gearObjectArray = new[] { gear };
+		check.reward = new[] { new GameObject("reward") };
+		return check;
+	}
+
+	[Fact]
+	public void StayingInAGearFlipsItsSpinAndSolvesThePuzzle()
+	{
+		Host.Reset("learning");
+		GameObject gear = Example.Gear(new Vector3(0f, 0f, 0f), Rotation.Clockwise);
+		GearCheck check = Puzzle(gear);
+		Collider2D player = Example.Player();
+		Host.Step(Example.Frame);
+		Assert.False(check.reward[0].activeSelf);
+		Example.Encircle(gear, player, 4f);
+		Assert.Equal(Rotation.Clockwise, gear.GetComponent<SwarmGear>().GetCurrentRotation());
+		Example.Encircle(gear, player, 5.1f);
+		Assert.Equal(Rotation.Anti_Clockwise, gear.GetComponent<SwarmGear>().GetCurrentRotation());
+		Assert.Equal(Rotation.Anti_Clockwise, GameObject.Find("plane(Clone)").GetComponent<AIMovement>().RotDir);
+		Assert.True(gear.GetComponent<GearState>().isCompleted());
+		Example.Run(check.windelay + 0.1f);
+		Assert.True(check.puzzleCompleted);
+		Assert.True(check.reward[0].activeSelf);
+	}
+
+	[Fact]
+	public void ASolvedPuzzlesSwarmsFlyOffAndAreRemoved()
+	{
+		Host.Reset("learning");
+		GameObject gear = Example.Gear(new Vector3(0f, 0f, 0f), Rotation.Clockwise);
+		GearCheck check = Puzzle(gear);
+		Collider2D player = Example.Player();
+		Host.Step(Example.Frame);
+		Example.Encircle(gear, player, 5.1f);
+		Assert.InRange(gear.GetComponentInChildren<SwarmFeedback>().transform.localScale.x, 1f, 1.1f);
+		GameObject plane = GameObject.Find("plane(Clone)");
+		Example.Run(check.windelay + 1f);
+		Assert.True(Distance(plane.transform.position, gear.transform.position) > 3f);
+		Assert.False(gear.GetComponent<PulseContinuous>().enabled);
+		Example.Run(gear.GetComponent<SwarmGear>().killtime);
+		Assert.False(plane.GetComponent<SpriteRenderer>().enabled);
+		Example.Run(gear.GetComponent<SwarmGear>().killtime * 2f);
+		Assert.True(plane == null);
+	}
+
+	[Fact]
+	public void SwarmersTakeThePlayersSpinAndShrinkOnceLeft()
+	{
+		Host.Reset("learning");
+		Swarmers swarm = new GameObject("swarm").AddComponent<Swarmers>();
+		swarm.clones = Example.Plane();
+		Collider2D player = Example.Player();
+		player.GetComponent<PlayerMovement>().RotDir = Rotation.Anti_Clockwise;
+		Host.Step(Example.Frame);
+		Example.Encircle(swarm.gameObject, player, 5.1f);
+		Assert.Equal(Rotation.Anti_Clockwise, swarm.GetCurrentRotation());
+		Assert.Equal(Rotation.Anti_Clockwise, GameObject.Find("plane(Clone)").GetComponent<AIMovement>().RotDir);
+		Assert.True(swarm.GetGrowScale() >= 1f);
+		swarm.gameObject.SendMessage("OnTriggerExit2D", player);
+		Example.Run(1f);
+		Assert.InRange(swarm.GetGrowScale(), -1f, 0f);
+	}
+
+	[Fact]
+	public void FlyersCircleEitherWayFlyOffAndHalt()
+	{
+		Host.Reset("learning");
+		AIMovement flyer = new GameObject("flyer").AddComponent<AIMovement>();
+		Host.Step(Example.Frame);
+		Vector3 origin = flyer.Origin;
+		Assert.True(flyer.transform.position.x > 0f);
+		Assert.InRange(Distance(flyer.transform.position, origin), 1.99f, 2.01f);
+		flyer.RotDir = Rotation.Anti_Clockwise;
+		Example.Run(0.5f);
+		Assert.True(flyer.transform.position.x < 0f);
+		flyer.SetAIState(AIMovement.AISTATE.FlyForward);
+		Example.Run(0.5f);
+		float away = Distance(flyer.transform.position, origin);
+		Assert.True(away > 3f);
+		flyer.SetAIState(AIMovement.AISTATE.FlyBackward);
+		Host.Step(Example.Frame);
+		Assert.True(Distance(flyer.transform.position, origin) < away);
+		flyer.SetAIState(AIMovement.AISTATE.Halt);
+		Vector3 halted = flyer.transform.position;
+		Example.Run(0.5f);
+		Assert.Equal(halted, flyer.transform.position);
+	}
+
+	static Collider2D Flyer(string tag)
+	{
+		GameObject flyer = new GameObject("flyer");
+		flyer.tag = tag;
+		flyer.AddComponent<AIMovement>();
+		flyer.AddComponent<ScriptedAI>();
+		return flyer.AddComponent<Collider2D>();
+	}
+
+	[Fact]
+	public void ACheckpointSwitchesTheFlyersSpin()
+	{
+		Host.Reset("learning");
+		Collider2D flyer = Flyer("AI");
+		AICheckpoint checkpoint = new GameObject("checkpoint").AddComponent<AICheckpoint>();
+		checkpoint.newstate = ScriptedAI.Keypress_State.Anti_Clockwise;
+		Host.Step(Example.Frame);
+		checkpoint.gameObject.SendMessage("OnTriggerEnter2D", flyer);
+		Host.Step(Example.Frame);
+		Assert.Equal(Rotation.Anti_Clockwise, flyer.GetComponent<AIMovement>().RotDir);
+		Assert.True(checkpoint == null);
+	}
+
+	[Fact]
+	public void ACheckpointIgnoresOtherCollidersAndWaitsForItsTrigger()
+	{
+		Host.Reset("learning");
+		Collider2D flyer = Flyer("AI");
+		AICheckpoint checkpoint = new GameObject("checkpoint").AddComponent<AICheckpoint>();
+		checkpoint.newstate = ScriptedAI.Keypress_State.Anti_Clockwise;
+		GameObject gate = new GameObject("gate");
+		checkpoint.gameObject.AddComponent<DisableUntilTrigger>().trigger_obj = gate;
+		Host.Step(Example.Frame);
+		checkpoint.gameObject.SendMessage("OnTriggerEnter2D", new GameObject("rock").AddComponent<Collider2D>());
+		checkpoint.gameObject.SendMessage("OnTriggerEnter2D", flyer);
+		Assert.Equal(ScriptedAI.Keypress_State.Default, flyer.GetComponent<ScriptedAI>().simulatedkeystate);
+		Object.Destroy(gate);
+		Example.Run(0.1f);
+		checkpoint.gameObject.SendMessage("OnTriggerEnter2D", flyer);
+		Assert.Equal(ScriptedAI.Keypress_State.Anti_Clockwise, flyer.GetComponent<ScriptedAI>().simulatedkeystate);
+	}
+}
