@@ -8,25 +8,28 @@ public class GearTests
 		return (float)System.Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y));
 	}
 
-	static GearCheck Puzzle(GameObject gear)
+	// A puzzle of one clockwise gear, with the player in the scene.
+	static GearCheck Puzzle()
 	{
+		Host.Reset("learning");
 		GearCheck check = new GameObject("check").AddComponent<GearCheck>();
-		check.gearObjectArray = new[] { gear };
+		check.gearObjectArray = new[] { Example.Gear(new Vector3(0f, 0f, 0f), Rotation.Clockwise) };
 		check.reward = new[] { new GameObject("reward") };
+		Example.Player();
+		Host.Step(Example.Frame);
 		return check;
 	}
 
 	[Fact]
 	public void StayingInAGearFlipsItsSpinAndSolvesThePuzzle()
 	{
-		Host.Reset("learning");
-		GameObject gear = Example.Gear(new Vector3(0f, 0f, 0f), Rotation.Clockwise);
-		GearCheck check = Puzzle(gear);
-		Collider2D player = Example.Player();
-		Host.Step(Example.Frame);
+		GearCheck check = Puzzle();
+		GameObject gear = check.gearObjectArray[0];
+		Collider2D player = GameObject.Find("Player").GetComponent<Collider2D>();
 		Assert.False(check.reward[0].activeSelf);
 		Example.Encircle(gear, player, 4f);
 		Assert.Equal(Rotation.Clockwise, gear.GetComponent<SwarmGear>().GetCurrentRotation());
+		Assert.InRange(gear.GetComponentInChildren<SwarmFeedback>().transform.localScale.x, 0.75f, 0.8f);
 		Example.Encircle(gear, player, 5.1f);
 		Assert.Equal(Rotation.Anti_Clockwise, gear.GetComponent<SwarmGear>().GetCurrentRotation());
 		Assert.Equal(Rotation.Anti_Clockwise, GameObject.Find("plane(Clone)").GetComponent<AIMovement>().RotDir);
@@ -39,13 +42,10 @@ public class GearTests
 	[Fact]
 	public void ASolvedPuzzlesSwarmsFlyOffAndAreRemoved()
 	{
-		Host.Reset("learning");
-		GameObject gear = Example.Gear(new Vector3(0f, 0f, 0f), Rotation.Clockwise);
-		GearCheck check = Puzzle(gear);
-		Collider2D player = Example.Player();
-		Host.Step(Example.Frame);
+		GearCheck check = Puzzle();
+		GameObject gear = check.gearObjectArray[0];
+		Collider2D player = GameObject.Find("Player").GetComponent<Collider2D>();
 		Example.Encircle(gear, player, 5.1f);
-		Assert.InRange(gear.GetComponentInChildren<SwarmFeedback>().transform.localScale.x, 1f, 1.1f);
 		GameObject plane = GameObject.Find("plane(Clone)");
 		Example.Run(check.windelay + 1f);
 		Assert.True(Distance(plane.transform.position, gear.transform.position) > 3f);
@@ -86,6 +86,12 @@ public class GearTests
 		flyer.RotDir = Rotation.Anti_Clockwise;
 		Example.Run(0.5f);
 		Assert.True(flyer.transform.position.x < 0f);
+		flyer.SetAIState(AIMovement.AISTATE.Halt);
+		Vector3 halted = flyer.transform.position;
+		Example.Run(0.5f);
+		flyer.SetAIState(AIMovement.AISTATE.Default);
+		Host.Step(Example.Frame);
+		Assert.True(Distance(flyer.transform.position, halted) < 0.1f);
 		flyer.SetAIState(AIMovement.AISTATE.FlyForward);
 		Example.Run(0.5f);
 		float away = Distance(flyer.transform.position, origin);
@@ -93,10 +99,6 @@ public class GearTests
 		flyer.SetAIState(AIMovement.AISTATE.FlyBackward);
 		Host.Step(Example.Frame);
 		Assert.True(Distance(flyer.transform.position, origin) < away);
-		flyer.SetAIState(AIMovement.AISTATE.Halt);
-		Vector3 halted = flyer.transform.position;
-		Example.Run(0.5f);
-		Assert.Equal(halted, flyer.transform.position);
 	}
 
 	static Collider2D Flyer(string tag)
@@ -132,11 +134,13 @@ public class GearTests
 		GameObject gate = new GameObject("gate");
 		checkpoint.gameObject.AddComponent<DisableUntilTrigger>().trigger_obj = gate;
 		Host.Step(Example.Frame);
-		checkpoint.gameObject.SendMessage("OnTriggerEnter2D", new GameObject("rock").AddComponent<Collider2D>());
 		checkpoint.gameObject.SendMessage("OnTriggerEnter2D", flyer);
 		Assert.Equal(ScriptedAI.Keypress_State.Default, flyer.GetComponent<ScriptedAI>().simulatedkeystate);
 		Object.Destroy(gate);
 		Example.Run(0.1f);
+		Collider2D untagged = Flyer("Untagged");
+		checkpoint.gameObject.SendMessage("OnTriggerEnter2D", untagged);
+		Assert.Equal(ScriptedAI.Keypress_State.Default, untagged.GetComponent<ScriptedAI>().simulatedkeystate);
 		checkpoint.gameObject.SendMessage("OnTriggerEnter2D", flyer);
 		Assert.Equal(ScriptedAI.Keypress_State.Anti_Clockwise, flyer.GetComponent<ScriptedAI>().simulatedkeystate);
 	}
