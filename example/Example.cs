@@ -141,7 +141,7 @@ public static class Example
 		foreach (GameObject gear in check.gearObjectArray)
 		{
 			Encircle(gear, player, gear.GetComponent<SwarmGear>().encircletime + 0.1f);
-			System.Console.WriteLine(gear.transform.position.x + ": spin " + gear.GetComponent<SwarmGear>().GetCurrentRotation()
+			System.Console.WriteLine("gear at x " + gear.transform.position.x + ": spin " + gear.GetComponent<SwarmGear>().GetCurrentRotation()
 				+ ", completed " + gear.GetComponent<GearState>().isCompleted());
 		}
 		GameObject reward = check.reward[0];
