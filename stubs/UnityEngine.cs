@@ -327,11 +327,6 @@ namespace UnityEngine
 			keys.Add(key);
 		}
 
-		public static void ReleaseKey(string key)
-		{
-			keys.Remove(key);
-		}
-
 		// One frame: the clock, Start, Update, coroutines, invokes, then destroys and a scene load.
 		public static void Step(float deltaTime)
 		{

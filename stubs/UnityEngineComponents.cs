@@ -92,7 +92,7 @@ namespace UnityEngine
 
 	public enum KeyCode { Escape, F1, F2, F12 }
 
-	// Keys are held and released through Host.
+	// Keys are held through Host.HoldKey; Host.Reset lets them go.
 	public static class Input
 	{
 		public static bool GetKey(KeyCode key)

@@ -110,13 +110,20 @@ public class GearTests
 		return flyer.AddComponent<Collider2D>();
 	}
 
+	// A checkpoint that switches AI flyers anticlockwise.
+	static AICheckpoint Checkpoint()
+	{
+		AICheckpoint checkpoint = new GameObject("checkpoint").AddComponent<AICheckpoint>();
+		checkpoint.newstate = ScriptedAI.Keypress_State.Anti_Clockwise;
+		return checkpoint;
+	}
+
 	[Fact]
 	public void ACheckpointSwitchesTheFlyersSpin()
 	{
 		Host.Reset("learning");
 		Collider2D flyer = Flyer("AI");
-		AICheckpoint checkpoint = new GameObject("checkpoint").AddComponent<AICheckpoint>();
-		checkpoint.newstate = ScriptedAI.Keypress_State.Anti_Clockwise;
+		AICheckpoint checkpoint = Checkpoint();
 		Host.Step(Example.Frame);
 		checkpoint.gameObject.SendMessage("OnTriggerEnter2D", flyer);
 		Host.Step(Example.Frame);
@@ -129,8 +136,7 @@ public class GearTests
 	{
 		Host.Reset("learning");
 		Collider2D flyer = Flyer("AI");
-		AICheckpoint checkpoint = new GameObject("checkpoint").AddComponent<AICheckpoint>();
-		checkpoint.newstate = ScriptedAI.Keypress_State.Anti_Clockwise;
+		AICheckpoint checkpoint = Checkpoint();
 		GameObject gate = new GameObject("gate");
 		checkpoint.gameObject.AddComponent<DisableUntilTrigger>().trigger_obj = gate;
 		Host.Step(Example.Frame);
