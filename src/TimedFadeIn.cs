@@ -75,6 +75,8 @@ public class TimedFadeIn : MonoBehaviour {
 		if (t <= 1) {
 			sprite.color = new Color (sprite.color.r, sprite.color.g, sprite.color.b, 
 				Mathf.SmoothStep (minimum, maximum, t));
+		}
+		if (t >= 1) {
 			completed = true;
 		}
 

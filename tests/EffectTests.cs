@@ -105,9 +105,11 @@ public class EffectTests
 		Object.Destroy(gate);
 		Example.Run(0.6f);
 		Assert.InRange(fadeIn.GetComponent<SpriteRenderer>().color.a, 0.3f, 0.7f);
+		Assert.False(fadeIn.completed);
 		Assert.InRange(fadeOut.GetComponent<SpriteRenderer>().color.a, 0.3f, 0.7f);
 		Example.Run(0.6f);
 		Assert.InRange(fadeIn.GetComponent<SpriteRenderer>().color.a, 0.99f, 1f);
+		Assert.True(fadeIn.completed);
 		Assert.True(fadeOut == null);
 	}
 

@@ -62,6 +62,8 @@ public class GearTests
 		Host.Reset("learning");
 		Swarmers swarm = new GameObject("swarm").AddComponent<Swarmers>();
 		swarm.clones = Example.Plane();
+		Transform feedback = new GameObject("feedback").AddComponent<SwarmFeedback>().transform;
+		feedback.SetParent(swarm.transform);
 		Collider2D player = Example.Player();
 		player.GetComponent<PlayerMovement>().RotDir = Rotation.Anti_Clockwise;
 		Host.Step(Example.Frame);
@@ -72,6 +74,7 @@ public class GearTests
 		swarm.gameObject.SendMessage("OnTriggerExit2D", player);
 		Example.Run(1f);
 		Assert.InRange(swarm.GetGrowScale(), -1f, 0f);
+		Assert.Equal(swarm.GetGrowScale(), feedback.localScale.x);
 	}
 
 	[Fact]
