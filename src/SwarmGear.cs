@@ -41,6 +41,7 @@ public class SwarmGear : MonoBehaviour {
 		return destroystate;
 	}
 	float startTime;
+	float timerStartTime;
 	bool timerstarted;
 	bool played;
 	bool captured;
@@ -116,18 +117,18 @@ public class SwarmGear : MonoBehaviour {
 
 
 	/// <summary>
-	/// startTime is taken only on the first call of a phase. It is the same field setTimer uses for
-	/// the encircle timer.
+	/// timerStartTime is taken only on the first call of a phase. It is kept apart from startTime,
+	/// which setTimer uses for the encircle timer.
 	/// </summary>
 	void TimerStart() {
 		if (!timerstarted) {
-			startTime = Time.time;
+			timerStartTime = Time.time;
 		}
 		timerstarted = true;
 	}
 
 	bool TimerCheck(float duration) {
-		float t = (Time.time - startTime) / duration; // fraction over time
+		float t = (Time.time - timerStartTime) / duration; // fraction over time
 		if (t >= 1) {
 			return true;
 		} else {

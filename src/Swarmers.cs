@@ -41,6 +41,7 @@ public class Swarmers : MonoBehaviour {
 		return destroystate;
 	}
 	float startTime;
+	float timerStartTime;
 	bool timerstarted;
 	bool played;
 	bool captured;
@@ -116,18 +117,18 @@ public class Swarmers : MonoBehaviour {
 
 
 	/// <summary>
-	/// startTime is taken only on the first call of a phase. It is shared with the enter and exit
-	/// timer set by setTimer.
+	/// timerStartTime is taken only on the first call of a phase. It is kept apart from startTime,
+	/// the enter and exit timer set by setTimer.
 	/// </summary>
 	void TimerStart() {
 		if (!timerstarted) {
-			startTime = Time.time;
+			timerStartTime = Time.time;
 		}
 		timerstarted = true;
 	}
 
 	bool TimerCheck(float duration) {
-		float t = (Time.time - startTime) / duration; // fraction over time
+		float t = (Time.time - timerStartTime) / duration; // fraction over time
 		if (t >= 1) {
 			return true;
 		} else {
