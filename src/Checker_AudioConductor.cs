@@ -15,7 +15,7 @@ public class Checker_AudioConductor : MonoBehaviour
         // starts without fading anything.
         if (MozartGO == null)
         {
-            GameObject newMozart = Instantiate(AudioConductorPrefab, this.gameObject.transform.position, Quaternion.identity) as GameObject;
+            GameObject newMozart = Instantiate(AudioConductorPrefab, this.gameObject.transform.position, Quaternion.identity);
             newMozart.GetComponent<AudioConductor>().PlayMusic(TrackToPlay);
             return;
         }

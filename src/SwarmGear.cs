@@ -180,7 +180,6 @@ public class SwarmGear : MonoBehaviour {
 			}
 			if (t >= 1) {
 				if (!captured) {
-					GameObject player = coll.gameObject;
 					// Flips to the opposite of the current spin. captured stops a flip back each
 					// frame until the player enters again.
 					Rotation dir = (curr_rotation == Rotation.Anti_Clockwise) ? Rotation.Clockwise : Rotation.Anti_Clockwise;

@@ -32,8 +32,7 @@ public class RandomSpawnerCircle : MonoBehaviour {
 	}
 
 	public GameObject SpawnCollectable() {
-		Vector3 temp = GenerateRandomPoint ();
-		return Instantiate (clones, temp, Quaternion.identity) as GameObject;
+		return Instantiate (clones, GenerateRandomPoint (), Quaternion.identity);
 	}
 	
 	// Update is called once per frame
