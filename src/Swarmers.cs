@@ -21,7 +21,7 @@ public class Swarmers : MonoBehaviour {
 	// states to make sure that this only happens once
 	private GameObject[] planes;
 	private Vector2 Origin;
-	private float SstartTime;
+	private float spinStartTime;
 	private bool populated = false;
 	private bool destroystate;
 	private bool dying;
@@ -49,7 +49,7 @@ public class Swarmers : MonoBehaviour {
 	void SpinBG() {
 		// The per-frame angle grows with elapsed time; with bgGearSpeed 100, after 50 s it turns
 		// 0.5 degrees per frame.
-		float t = (Time.time - SstartTime) / bgGearSpeed; // fraction over time
+		float t = (Time.time - spinStartTime) / bgGearSpeed; // fraction over time
 
 		if (bgSpinDirection == Rotation.Anti_Clockwise) {
 			GetComponent<Transform> ().Rotate (0f, 0f, t);
@@ -70,7 +70,7 @@ public class Swarmers : MonoBehaviour {
 		// we fill the array with gameobjects with the max specified
 		planes = new GameObject[Max_Number_Of_Planes];
 
-		SstartTime = Time.time;		
+		spinStartTime = Time.time;		
 
 	}
 
